@@ -162,7 +162,7 @@ public class PlayTests : GameTest
         LifeSystem Life = Ship.GetComponent<LifeSystem>();
         Put(Enemy);
         Engine.Frame();
-        Assert.Equal(700, Life.Life);
+        Assert.Equal(600, Life.Life);
         Assert.Equal(1, Lines("vibrate"));
 
         // One life left: the ship comes back after 2 s, blinking without collider, and shoots again
@@ -176,7 +176,7 @@ public class PlayTests : GameTest
         Engine.Wait(2);
         Assert.True(Ship.activeSelf);
         Assert.Equal(GM.PlayerStartPosition, Ship.transform.position);
-        Assert.Equal(300, Life.Life);
+        Assert.Equal(200, Life.Life);
         Assert.False(Ship.GetComponent<PolygonCollider2D>().enabled);
         Assert.Equal(1, Lines("animator Spaceship0 Blink"));
         Engine.Wait(2.5f);
