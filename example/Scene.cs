@@ -23,9 +23,8 @@ public static class Scene
 
         //Prefabs
         GameObject Particles = Engine.Asset(Obj("DeathParticles", null));
-        GameObject Crystal = Pickup("Crystal", typeof(Crystal), typeof(SimpleRotation));
+        GameObject Crystal = Pickup("Crystal", typeof(Crystal));
         Crystal.GetComponent<Crystal>().Value = 1;
-        Crystal.GetComponent<SimpleRotation>().Rotation = new Vector3(0, 0, 90);
         GameObject FireRate = Pickup("FireRateUpgrade");
         GameObject Special = Pickup("SpecialBulletPowerUp", typeof(SpecialBulletPowerUp));
         Special.GetComponent<SpecialBulletPowerUp>().Index = 1;
@@ -206,7 +205,7 @@ public static class Scene
     //A bullet prefab, turned to fly up
     static GameObject Shot(string Name, int Damage, Color Color)
     {
-        GameObject Shot = Falling(Name, "Bullet", 12, typeof(Bullet));
+        GameObject Shot = Falling(Name, "Untagged", 12, typeof(Bullet));
         Shot.transform.rotation = Quaternion.Euler(0, 0, 180);
         Shot.GetComponent<SpriteRenderer>().color = Color;
         Shot.GetComponent<Bullet>().Damage = Damage;

@@ -106,11 +106,14 @@ public class PlayTests : GameTest
         Life.DropMin = 1;
         Life.DropMax = 2;
         Engine.Wait(0.7f);
+        Transform Sprite = Foe.GetComponent<EnemyMovement>().Sprite.transform;
+        Assert.NotEqual(0, Sprite.localPosition.x);
         Assert.Equal(15, Life.Life);
+        Assert.Equal(0, Count("Bullet0"));
         Assert.True(Life.HPSlider.gameObject.activeSelf);
         Engine.Wait(1.5f);
         Assert.Equal(0, Count("Enemy"));
-        Assert.Equal(1, Count("DeathParticles"));
+        Assert.Equal(Sprite.position, Engine.Objects.First(o => o.name == "DeathParticles").transform.position);
         Assert.Equal(1, Count("Crystal") + Count("FireRateUpgrade") + Count("SpecialBulletPowerUp"));
         Assert.Equal("Score: 10", Words("ScoreText"));
         Assert.Equal("+10", Words("ScoreAddText"));
