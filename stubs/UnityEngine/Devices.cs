@@ -77,9 +77,9 @@ namespace UnityEngine
         // Each value keeps its type: a key read as another type is missing
         static string Get(string key, char type) => Values.TryGetValue(key, out string v) && v[0] == type ? v.Substring(2) : null;
 
-        static void Set(string key, char type, IFormattable value)
+        static void Set(string key, char type, string value)
         {
-            Values[key] = type + ":" + value.ToString(null, CultureInfo.InvariantCulture);
+            Values[key] = type + ":" + value;
             Save();
         }
 
@@ -88,14 +88,9 @@ namespace UnityEngine
         public static int GetInt(string key) => int.Parse(Get(key, 'i') ?? "0");
         public static float GetFloat(string key) => float.Parse(Get(key, 'f') ?? "0", CultureInfo.InvariantCulture);
         public static string GetString(string key) => Get(key, 's') ?? "";
-        public static void SetInt(string key, int value) => Set(key, 'i', value);
-        public static void SetFloat(string key, float value) => Set(key, 'f', value);
-
-        public static void SetString(string key, string value)
-        {
-            Values[key] = "s:" + value;
-            Save();
-        }
+        public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
+        public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString(CultureInfo.InvariantCulture));
+        public static void SetString(string key, string value) => Set(key, 's', value);
 
         public static void DeleteAll()
         {
