@@ -107,6 +107,7 @@ public class GameManager : MonoBehaviour
     public GameObject InsufficientCrystalsMenu;
     public GameObject MessageMenu;
     public Text MessageText;
+    int Messages; //how many messages were shown
     public AdMob AdMob;
     public Slider DamageBar;
     public Text DamageText;
@@ -562,10 +563,14 @@ public class GameManager : MonoBehaviour
     public IEnumerator ShowMessage(string Text, float Time)
     {
         StopCoroutine("ShowMessage");
+        int Message = ++Messages; //Only the latest message hides the menu
         MessageMenu.SetActive(true); //Enable the menu 
         MessageText.text = Text; //Changes the text
         yield return new WaitForSeconds(Time); //Waits the given amount of seconds
-        MessageMenu.SetActive(false); //Disables the menu
+        if (Message == Messages)
+        {
+            MessageMenu.SetActive(false); //Disables the menu
+        }
     }
 
     //VOID PAUSE

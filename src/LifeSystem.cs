@@ -21,8 +21,12 @@ public class LifeSystem : MonoBehaviour
     public void Remove(int Amount)
     {
         // Death runs before the slider update, so a dying enemy's slider is refreshed after
-        // Destroy is requested, which still takes effect only at frame end. A hit that drops Life
-        // to zero or below always triggers Death.
+        // Destroy is requested, which still takes effect only at frame end. The hit that drops Life
+        // to zero or below triggers Death; later hits on what is already dead do nothing.
+        if (Life <= 0)
+        {
+            return;
+        }
         Life -= Amount;
         if (Life <= 0)
         {
@@ -73,14 +77,14 @@ public class LifeSystem : MonoBehaviour
         if (Drops.Length > 0)
         {
             //A random number between Dropmin and DropMax
-            int Amount = Random.Range(DropMin, DropMax);
+            int Amount = Random.Range(DropMin, DropMax + 1);
             //If it is an enemy
             if(tag == "Enemy")
             {
                 for (int i = 0; i < Amount; i++)
                 {
                     //get the enemy's position and drop randomly a item.
-                    GameObject Object = Instantiate(Drops[Random.Range(0, Drops.Length)], GetComponent<EnemyMovement>().Sprite.transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), new Quaternion(0, 0, 0, 0));
+                    GameObject Object = Instantiate(Drops[Random.Range(0, Drops.Length)], GetComponent<EnemyMovement>().Sprite.transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), Quaternion.identity);
                 }
             }
             //Same thing for boss
@@ -88,7 +92,7 @@ public class LifeSystem : MonoBehaviour
             {
                 for (int i = 0; i < Amount; i++)
                 {
-                    GameObject Object = Instantiate(Drops[Random.Range(0, Drops.Length)], transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), new Quaternion(0, 0, 0, 0));
+                    GameObject Object = Instantiate(Drops[Random.Range(0, Drops.Length)], transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), Quaternion.identity);
                 }
             }
         }

@@ -104,7 +104,7 @@ public class PlayTests : GameTest
         Foe.GetComponent<StraightDown>().Speed = 0;
         LifeSystem Life = Foe.GetComponent<LifeSystem>();
         Life.DropMin = 1;
-        Life.DropMax = 2;
+        Life.DropMax = 1;
         Engine.Wait(0.7f);
         Transform Sprite = Foe.GetComponent<EnemyMovement>().Sprite.transform;
         Assert.NotEqual(0, Sprite.localPosition.x);
@@ -119,11 +119,14 @@ public class PlayTests : GameTest
         Assert.Equal("+10", Words("ScoreAddText"));
         Assert.Equal(1, Lines("sound Explosion_"));
 
-        // Particles off: none
+        // Particles off: none; two killing hits in one frame score once
         GM.Particles = false;
-        Put(Enemy, 0, 3).GetComponent<LifeSystem>().Remove(20);
+        LifeSystem Twice = Put(Enemy, 0, 3).GetComponent<LifeSystem>();
+        Twice.Remove(20);
+        Twice.Remove(20);
         Engine.Frame();
         Assert.Equal(1, Count("DeathParticles"));
+        Assert.Equal("Score: 20", Words("ScoreText"));
 
         // Out of view, removed
         Put(Enemy, 20, 0);
