@@ -360,7 +360,7 @@ public class GameManager : MonoBehaviour
     {
         Crystals += Value;
 
-        GameObject TextObject = Instantiate(CrystalAddText, CrystalAddTextParent);
+        Instantiate(CrystalAddText, CrystalAddTextParent);
         UpdateCrystals();
 
         AudioManager.Instance.PlaySound("CrystalCollect"); //Audio

@@ -65,11 +65,11 @@ public class LifeSystem : MonoBehaviour
                 {
                     // Enemies place particles and drops at their EnemyMovement sprite rather than
                     // at their own transform.
-                    GameObject Particles = Instantiate(DeathParticles[i], GetComponent<EnemyMovement>().Sprite.transform.position, GetComponent<EnemyMovement>().Sprite.transform.rotation);
+                    Instantiate(DeathParticles[i], GetComponent<EnemyMovement>().Sprite.transform.position, GetComponent<EnemyMovement>().Sprite.transform.rotation);
                 }
                 else
                 {
-                    GameObject Particles = Instantiate(DeathParticles[i], transform.position, transform.rotation);
+                    Instantiate(DeathParticles[i], transform.position, transform.rotation);
                 }
             }
         }
@@ -84,7 +84,7 @@ public class LifeSystem : MonoBehaviour
                 for (int i = 0; i < Amount; i++)
                 {
                     //get the enemy's position and drop randomly a item.
-                    GameObject Object = Instantiate(Drops[Random.Range(0, Drops.Length)], GetComponent<EnemyMovement>().Sprite.transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), Quaternion.identity);
+                    Instantiate(Drops[Random.Range(0, Drops.Length)], GetComponent<EnemyMovement>().Sprite.transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), Quaternion.identity);
                 }
             }
             //Same thing for boss
@@ -92,7 +92,7 @@ public class LifeSystem : MonoBehaviour
             {
                 for (int i = 0; i < Amount; i++)
                 {
-                    GameObject Object = Instantiate(Drops[Random.Range(0, Drops.Length)], transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), Quaternion.identity);
+                    Instantiate(Drops[Random.Range(0, Drops.Length)], transform.position + new Vector3(Random.Range(-0.1f, 0.1f), Random.Range(-0.1f, 0.1f), 0), Quaternion.identity);
                 }
             }
         }

@@ -39,12 +39,12 @@ public class Spawner : MonoBehaviour {
     {
         yield return new WaitForSeconds(Delay);
         // Objects must not be empty.
-        GameObject obj = Instantiate(Objects[Random.Range(0, Objects.Length)], new Vector3(Random.Range(MinX, MaxX), Y, 0), new Quaternion(0, 0, 0, 0));
+        Instantiate(Objects[Random.Range(0, Objects.Length)], new Vector3(Random.Range(MinX, MaxX), Y, 0), new Quaternion(0, 0, 0, 0));
         StartCoroutine(Spawn());
     }
 
     public void InstantSpawn ()
     {
-        GameObject obj = Instantiate(Objects[Random.Range(0, Objects.Length)], new Vector3(Random.Range(MinX, MaxX), Y, 0), new Quaternion(0, 0, 0, 0));
+        Instantiate(Objects[Random.Range(0, Objects.Length)], new Vector3(Random.Range(MinX, MaxX), Y, 0), new Quaternion(0, 0, 0, 0));
     }
 }
