@@ -150,7 +150,7 @@ public class GameManager : MonoBehaviour
         //Setting the fake render width to your screen's size
         float FakeRenderWidth = FakeRender.height / (float)Screen.height * Screen.width;
         FakeRender.width = (int)FakeRenderWidth;
-        Camera.main.aspect = (float)FakeRender.width / (float)FakeRender.height;
+        Camera.main.aspect = (float)FakeRender.width / FakeRender.height;
         
         Crystals = PlayerPrefs.GetInt("Crystals");
         UpdateCrystals();

@@ -119,13 +119,13 @@ public class LifeSystem : MonoBehaviour
         }
 
         //Play one of 4 random explosion sounds
-        int _randomExplosion = UnityEngine.Random.Range(0, 4);
+        int _randomExplosion = Random.Range(0, 4);
         AudioManager.Instance.PlaySound("Explosion_" + _randomExplosion);
     }
 
     public void UpdateSlider()
     {
-        HPSlider.value = (float)Life / (float)MaxLife;
+        HPSlider.value = (float)Life / MaxLife;
         // The bar is hidden at full health and shown whenever Life differs from MaxLife.
         if(Life == MaxLife)
         {
